@@ -1,0 +1,9 @@
+/// <summary>
+/// Annotation styles for a plus button, numbered from zero.
+/// </summary>
+public enum AN_PlusBtnAnnotation
+{
+	ANNOTATION_NONE = 0,
+	ANNOTATION_BUBBLE = 1,
+	ANNOTATION_INLINE = 2
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// Size options for a plus button, numbered from zero.
+/// </summary>
+public enum AN_PlusBtnSize
+{
+	SIZE_SMALL = 0,
+	SIZE_MEDIUM = 1,
+	SIZE_TALL = 2,
+	SIZE_STANDARD = 3
+}

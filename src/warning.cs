@@ -1,0 +1,20 @@
+/*
+ * Hides its own game object when deactivate is called, dismissing the warning.
+ */
+using UnityEngine;
+
+public class warning : MonoBehaviour
+{
+	public warning()
+	{
+	}
+
+	private void Start()
+	{
+	}
+
+	public void deactivate()
+	{
+		base.transform.gameObject.SetActive(false);
+	}
+}
