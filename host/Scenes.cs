@@ -1,0 +1,122 @@
+// What the editor's scene files would hold: each scene's objects with their names, tags,
+// components, inspector values, colliders and placeholder art. No game rule lives here.
+using UnityEngine;
+
+namespace Host
+{
+	public static class Scenes
+	{
+		public static void Register()
+		{
+			Engine.Register(0, "Main Menu", MainMenu);
+			Engine.Register(1, "Level Selection Scene", LevelSelection);
+			Engine.Register(2, "Car Selection Scene", CarSelection);
+		}
+
+		static GameObject Make(string name, Transform parent, float x, float y, float z, bool active = true)
+		{
+			GameObject g = new GameObject(name);
+			g.transform.parent = parent;
+			g.transform.localPosition = new Vector3(x, y, z);
+			g.SetActive(active);
+			return g;
+		}
+
+		static Sprite Art(string path) => Resources.Load<Sprite>(path);
+		static AudioClip Sound(string path) => Resources.Load<AudioClip>(path);
+		static Texture2D Picture(string path) => Resources.Load<Texture2D>(path);
+		static GUISkin Skin(string path) => Resources.Load<GUISkin>(path);
+
+		static BoxCollider Box(GameObject g, float x, float y, float z)
+		{
+			BoxCollider b = g.AddComponent<BoxCollider>();
+			b.size = new Vector3(x, y, z);
+			return b;
+		}
+
+		// A sprite the player taps: placeholder art and a collider of its size.
+		static GameObject Sprite(string name, Transform parent, float x, float y, float z, string art, bool active = true)
+		{
+			GameObject g = Make(name, parent, x, y, z, active);
+			g.AddComponent<SpriteRenderer>().sprite = Art(art);
+			Box(g, 2, 1, 0.2f);
+			return g;
+		}
+
+		static GameObject Camera2D(string name, float x)
+		{
+			GameObject g = Make(name, null, x, 0, -10);
+			g.AddComponent<Camera>();
+			return g;
+		}
+
+		static GameObject MenuButton(string name, Transform parent, float x, float y, float z = 0)
+		{
+			GameObject g = Sprite(name, parent, x, y, z, "Main Menu/" + name);
+			buttonChange change = g.AddComponent<buttonChange>();
+			change.btnOrignal = Art("Main Menu/" + name);
+			change.btnSelect = Art("Main Menu/" + name + "_pressed");
+			return g;
+		}
+
+		static void MainMenu()
+		{
+			GameObject cam = Camera2D("Main Camera", 0);
+			cam.tag = "MainCamera";
+			cam.AddComponent<Mybutton>();
+			MainMenuSceneScript menu = cam.AddComponent<MainMenuSceneScript>();
+			menu.skin_mainmenu_music = Skin("GUISkins/Main Menu/Music");
+			menu.skin_mainmenu_sound = Skin("GUISkins/Main Menu/Sound");
+			menu.sound_touch = Sound("Sounds/click");
+			menu.Menubackground = Sound("Sounds/menu music");
+			menu.soundvocal = Sound("Sounds/voice");
+			Sprite("Background", null, 0, 0, 5, "Main Menu/background").GetComponent<BoxCollider>().enabled = false;
+			Sprite("Logo", null, 0, 3.5f, 0, "Main Menu/logo").AddComponent<MultiresolutionObject>();
+			Make("TapText", null, 0, -1.5f, 0).AddComponent<MainmenuFadeText>();
+			menu.PlayButton = MenuButton("Play", null, 0, 0.5f);
+			menu.MoreButton = MenuButton("More", null, -6, -3.5f);
+			menu.Leaderboard = MenuButton("Leaderboard", null, -3, -3.5f);
+			menu.FeedbackButton = MenuButton("Feedback", null, 0, -3.5f);
+			menu.rateus = MenuButton("RateUs", null, 3, -3.5f);
+			menu.TopappsButton = MenuButton("Topapps", null, 6, -3.5f);
+			menu.settings = MenuButton("Settings", null, -6.5f, 3.5f);
+			menu.soundButton = Sprite("Sound", null, 6.5f, 3.5f, 0, "Main Menu/sound1");
+			menu.drivingstyle = Make("DrivingStyle", null, 0, 0, -1, false);
+			menu.steering = MenuButton("Steering", menu.drivingstyle.transform, -2.5f, 2, 0);
+			menu.tilt = MenuButton("Tilt", menu.drivingstyle.transform, 2.5f, 2, 0);
+		}
+
+		static void LevelSelection()
+		{
+			GameObject cam = Camera2D("Main Camera", 0);
+			cam.tag = "MainCamera";
+			cam.AddComponent<AudioSource>();
+			cam.AddComponent<Mybutton>();
+			LevelSelectionSceneScript levels = cam.AddComponent<LevelSelectionSceneScript>();
+			levels.sound_touch = Sound("Sounds/click");
+			levels.fivepassenger = Sprite("FivePassenger", null, -5, 0, 0, "Level Selection/five");
+			levels.tenpassenger = Sprite("TenPassenger", null, 0, 0, 0, "Level Selection/ten");
+			levels.freemode = Sprite("FreeMode", null, 5, 0, 0, "Level Selection/free");
+			levels.backButton = Sprite("Back", null, -6.5f, -4, 0, "Level Selection/back");
+			levels.loading = Sprite("Loading", null, 0, 0, -2, "loading", false);
+		}
+
+		static void CarSelection()
+		{
+			GameObject cam = Camera2D("Main Camera", 0);
+			cam.tag = "MainCamera";
+			cam.AddComponent<AudioSource>();
+			Make("Timer", null, 0, 0, 0).AddComponent<Timer>();
+			CarSelectionSceneScript select = cam.AddComponent<CarSelectionSceneScript>();
+			foreach (string skin in new[] { "buycash", "buycoins", "next", "prev", "back", "play", "tapToUnlock" })
+				typeof(CarSelectionSceneScript).GetField(skin == "tapToUnlock" ? "skin_" + skin : "skin_button_" + skin).SetValue(select, Skin("GUISkins/Selection Screens/" + skin));
+			foreach (string texture in new[] { "box_coins", "box_cash", "box_specs", "bar_steering", "bar_engine", "bar_steering_back", "bar_engine_back", "texture_lockedStrip", "texture_lock", "texture_carselect", "texture_background" })
+				typeof(CarSelectionSceneScript).GetField(texture).SetValue(select, Picture("Car Selection/" + texture));
+			select.sound_touch = Sound("Sounds/click");
+			select.sound_carselect = Sound("Sounds/car select");
+			select.cars = new[] { Make("taxi1", null, 0, -1, 0), Make("taxi2", null, 0, -1, 0) };
+			select.texture_loading = select.Loading = Sprite("Loading", null, 0, 0, -2, "loading", false);
+			Make("Platform", null, 2, -2, 1).AddComponent<MultiResGameObject>();
+		}
+	}
+}

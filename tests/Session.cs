@@ -1,0 +1,39 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Host;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// A run of the host, as a player types it, with what it printed.
+public class Session
+{
+	public readonly List<string> Out = new List<string>();
+	public readonly GameHost Host;
+	public readonly string Prefs = Path.GetTempFileName();
+
+	public Session(int width = 800, int height = 480, string keep = null)
+	{
+		Engine.Print = Out.Add;
+		if (keep != null) Prefs = keep; else File.Delete(Prefs);
+		Host = new GameHost(width, height, Prefs);
+	}
+
+	public Session Do(params string[] commands)
+	{
+		foreach (string c in commands) Host.Run(c);
+		return this;
+	}
+
+	// What the commands print, and only that.
+	public List<string> Print(params string[] commands)
+	{
+		int from = Out.Count;
+		Do(commands);
+		return Out.Skip(from).ToList();
+	}
+
+	public static GameObject Get(string name) => Engine.All.First(g => g.name == name);
+}
