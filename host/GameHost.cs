@@ -55,6 +55,7 @@ namespace Host
 			Input.mouseUp = true;
 			Engine.Step(Frame);
 			Input.mouseUp = false;
+			Engine.Step(Frame);
 		}
 
 		static string Whole(float f) => ((int)Math.Round(f)).ToString();
@@ -72,6 +73,7 @@ namespace Host
 				case "key":
 					Input.keysDown.Add(rest); Engine.Step(Frame); Input.keysDown.Clear();
 					Input.keysUp.Add(rest); Engine.Step(Frame); Input.keysUp.Clear();
+					Engine.Step(Frame);
 					break;
 				case "axis": Input.axes[w[1]] = Number(w[2]); break;
 				case "tilt": Input.acceleration = new Vector3(Number(w[1]), 0, 0); break;

@@ -184,7 +184,7 @@ public class CarSelectionSceneScript : MonoBehaviour
 			enableGUI = true;
 			totalCash -= cashValues[currentIndex];
 			totalCoins -= coinValues[currentIndex];
-			PlayerPrefs.SetInt("cash", totalCash < 0 ? 0 : totalCash);
+			PlayerPrefs.SetInt("rupees", totalCash < 0 ? 0 : totalCash);
 			PlayerPrefs.SetInt("coins", totalCoins < 0 ? 0 : totalCoins );
 			PlayerPrefs.Save();
 		}

@@ -35,5 +35,14 @@ public class Session
 		return Out.Skip(from).ToList();
 	}
 
+	// Clicks the middle of the GUI button last drawn with this skin.
+	public List<string> Press(string skin)
+	{
+		Rect r = GUI.drawn.Last(d => d.kind == "button" && d.name.EndsWith(skin)).rect;
+		return Print(System.FormattableString.Invariant($"click {r.x + r.width / 2} {r.y + r.height / 2}"));
+	}
+
+	public bool Drawn(string name) => GUI.drawn.Any(d => d.name != null && d.name.EndsWith(name));
+
 	public static GameObject Get(string name) => Engine.All.First(g => g.name == name);
 }

@@ -74,8 +74,14 @@ namespace UnityEngine
 			scenes[index].build();
 		}
 
-		internal static void RequestLoad(int index) => pendingLevel = index;
-		internal static int IndexOf(string name) => scenes.First(s => s.Value.name == name).Key;
+		// A scene that is not in the build is refused with an error, as the engine does.
+		internal static void RequestLoad(int index)
+		{
+			if (scenes.ContainsKey(index)) pendingLevel = index;
+			else Debug.Log("Level " + index + " couldn't be loaded because it has not been added to the build settings");
+		}
+
+		internal static int IndexOf(string name) => scenes.Where(s => s.Value.name == name).Select(s => s.Key).DefaultIfEmpty(-1).First();
 
 		// One frame: Start, Update, coroutines, sounds due, physics, OnGUI, then a requested load.
 		public static void Step(float deltaTime)

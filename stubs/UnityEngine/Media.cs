@@ -58,7 +58,7 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		AudioClip sourceClip;
-		bool playing;
+		bool playing, pending;
 		float playAt;
 		public bool loop, playOnAwake = true;
 		public AudioRolloffMode rolloffMode;
@@ -72,14 +72,15 @@ namespace UnityEngine
 		{
 			playing = clip != null;
 			playAt = Time.time + delay;
-			if (playing && delay <= 0) Engine.Print("sound " + clip.name);
+			pending = playing && delay > 0;
+			if (playing && !pending) Engine.Print("sound " + clip.name);
 		}
 		public void PlayOneShot(AudioClip oneShot) { if (oneShot != null) Engine.Print("sound " + oneShot.name); }
-		public void Stop() { if (playing) Engine.Print("stop " + sourceClip.name); playing = false; }
+		public void Stop() { if (isPlaying) Engine.Print("stop " + sourceClip.name); playing = pending = false; }
 
 		internal void Tick()
 		{
-			if (playing && playAt > 0 && Time.time >= playAt) { playAt = 0; Engine.Print("sound " + clip.name); }
+			if (pending && Time.time >= playAt) { pending = false; Engine.Print("sound " + clip.name); }
 		}
 	}
 
