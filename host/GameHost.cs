@@ -97,7 +97,7 @@ namespace Host
 					string sprite = o.GetComponent<SpriteRenderer>()?.sprite?.name;
 					Engine.Print(o.name + " position " + o.transform.position + " rotation " + o.transform.eulerAngles + " scale " + o.transform.localScale
 						+ (o.activeInHierarchy ? " active" : " inactive") + (sprite == null ? "" : " sprite " + sprite)
-						+ (CameraOf(o) == null ? "" : " screen " + Whole(ScreenPoint(o).x) + "," + Whole(ScreenPoint(o).y)));
+						 + (sprite == null ? "" : " screen " + Whole(ScreenPoint(o).x) + "," + Whole(ScreenPoint(o).y)));
 					break;
 				case "prefs":
 					foreach (string p in PlayerPrefs.Lines()) Engine.Print(p);

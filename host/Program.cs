@@ -20,7 +20,7 @@ namespace Host
 			while ((line = Console.ReadLine()) != null)
 			{
 				try { if (!host.Run(line)) return; }
-				catch (Exception e) { Console.WriteLine("error " + e.Message); }
+				catch (Exception e) { Console.WriteLine("error " + e); }
 			}
 			PlayerPrefs.Save();
 		}

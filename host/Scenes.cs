@@ -11,6 +11,9 @@ namespace Host
 			Engine.Register(0, "Main Menu", MainMenu);
 			Engine.Register(1, "Level Selection Scene", LevelSelection);
 			Engine.Register(2, "Car Selection Scene", CarSelection);
+			Engine.Register(4, "Level 1", () => Level(5, 480));
+			Engine.Register(5, "Level 2", () => Level(10, 80));
+			Engine.Register(6, "Level 3", () => Level(5, 480));
 		}
 
 		static GameObject Make(string name, Transform parent, float x, float y, float z, bool active = true)
@@ -117,6 +120,62 @@ namespace Host
 			select.cars = new[] { Make("taxi1", null, 0, -1, 0), Make("taxi2", null, 0, -1, 0) };
 			select.texture_loading = select.Loading = Sprite("Loading", null, 0, 0, -2, "loading", false);
 			Make("Platform", null, 2, -2, 1).AddComponent<MultiResGameObject>();
+		}
+
+		static GameObject DialogButton(string name, Transform parent, float x)
+		{
+			GameObject g = Sprite(name, parent, x, 0, 0, "GamePlay/" + name);
+			Dailogesbutton button = g.AddComponent<Dailogesbutton>();
+			button.texture1 = Art("GamePlay/" + name);
+			button.texture2 = Art("GamePlay/" + name + "_pressed");
+			return g;
+		}
+
+		static GameObject Taxi(string name)
+		{
+			GameObject taxi = Make(name, null, 0, 0.6f, 0);
+			taxi.tag = "Cars";
+			taxi.AddComponent<Rigidbody>().mass = 1000;
+			GameObject body = Make("Body", taxi.transform, 0, 0.1f, 0);
+			body.tag = "Collider";
+			Box(body, 2, 1, 4);
+			taxi.AddComponent<Rotation>();
+			taxi.AddComponent<CarController>();
+			Make("Mainpivot", taxi.transform, 0, 1, 0);
+			return taxi;
+		}
+
+		// One builder for the three levels: the number of passengers and the time warning differ.
+		static void Level(int passengers, int timelimit)
+		{
+			Box(Make("Road", null, 0, -0.5f, 200), 20, 1, 520);
+
+			// GamePlayScript retags the main camera GamePlay, so the HUD camera is the main one after.
+			GameObject hud = Camera2D("hcamera", 1000);
+			hud.tag = "MainCamera";
+			GameObject pause = Sprite("PauseSprite", hud.transform, -7, 4, 10, "GamePlay/pause");
+			GameObject sound = Sprite("SoundButton", hud.transform, -7, 2.5f, 10, "Main Menu/sound1");
+			GameObject licence = Sprite("Licence", hud.transform, 0, 0, 9, "GamePlay/licence", false);
+			GameObject ok = Sprite("Ok", licence.transform, 0, -2, -0.5f, "GamePlay/ok");
+
+			GameObject cam = Make("Main Camera", null, 0, 6, -10);
+			cam.tag = "MainCamera";
+			cam.AddComponent<Camera>();
+			GamePlayScript play = cam.AddComponent<GamePlayScript>();
+			cam.AddComponent<SmoothFollow>();
+			play.pausedalog = Make("PauseDialog", hud.transform, 0, 0, 5, false);
+			play.resume = DialogButton("Resume", play.pausedalog.transform, 3);
+			play.mainmenu = DialogButton("MainMenu", play.pausedalog.transform, 0);
+			play.restart = DialogButton("Restart", play.pausedalog.transform, -3);
+			play.loading = Sprite("Loading", hud.transform, 0, 0, 4, "loading", false);
+			play.pause_sprite = pause;
+			play.soundButton = sound;
+			play.Licence = licence;
+			play.Ok = ok;
+			play.backGroundmusic = Sound("Sounds/gameplay music");
+
+			Taxi("taxi1");
+			Taxi("taxi2");
 		}
 	}
 }

@@ -185,6 +185,7 @@ public class GamePlayScript : MonoBehaviour
         gameOverDialog.Button_Restart_OnClick += Button_Restart_OnClick;
         gameOverDialog.Button_MainMenu_OnClick += Button_MainMenu_OnClick;
         gameOverDialog.Button_Next_OnClick += Button_Next_OnClick;
+        gameOverDialog.leaderboard += leaderboard;
 
         exitDialog = new ConfirmationExitDialog();
         exitDialog.Exit_Button_Yes_OnClick += Exit_Button_Yes_OnClick;
@@ -230,6 +231,10 @@ public class GamePlayScript : MonoBehaviour
     void button_k()
     {
         
+    }
+    void leaderboard()
+    {
+        DaldaLorAdsManager.Instance.ShowLeaderboard();
     }
 
     void Button_Next_OnClick()

@@ -10,6 +10,11 @@ public class DaldaLorAdsManager
 		Debug.Log("ad " + state);
 	}
 
+	public void ShowLeaderboard()
+	{
+		Debug.Log("leaderboard");
+	}
+
 	public void HideGplus()
 	{
 		Debug.Log("hide gplus");

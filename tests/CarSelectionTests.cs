@@ -35,7 +35,7 @@ public class CarSelectionTests
 	public void PlayOnAnUnlockedTaxiSavesItAndLoadsTheLevel()
 	{
 		Session s = Open();
-		s.Press("play");
+		Assert.Contains("load 4 Level 1", s.Press("play"));
 		Assert.Equal(("taxi1", 17, 1, 250), (PlayerPrefs.GetString("selected_car"), PlayerPrefs.GetInt("steer"), PlayerPrefs.GetInt("engine"), PlayerPrefs.GetInt("carscore")));
 	}
 

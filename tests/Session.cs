@@ -44,5 +44,21 @@ public class Session
 
 	public bool Drawn(string name) => GUI.drawn.Any(d => d.name != null && d.name.EndsWith(name));
 
-	public static GameObject Get(string name) => Engine.All.First(g => g.name == name);
+	// Into a level through the menus, as a player gets there, with every mode unlocked.
+	public static Session Level(string mode = "FivePassenger", string car = "taxi1")
+	{
+		Session s = new Session();
+		PlayerPrefs.SetString("UnlockTenPassengerMode", "yes");
+		PlayerPrefs.SetString("UnlockFreePassengerMode", "yes");
+		PlayerPrefs.SetInt("car2", 1);
+		s.Do("wait 0.1", "tap Play", "wait 0.3", "tap " + mode, "wait 0.1");
+		if (car == "taxi2") s.Press("next");
+		s.Press("play");
+		s.Do("wait 0.1");
+		return s;
+	}
+
+	public static Vector3 At(string name) => Get(name).transform.position;
+
+	public static GameObject Get(string name) => Engine.All.OrderByDescending(g => g.activeInHierarchy).First(g => g.name == name);
 }
