@@ -174,8 +174,49 @@ namespace Host
 			play.Ok = ok;
 			play.backGroundmusic = Sound("Sounds/gameplay music");
 
-			Taxi("taxi1");
-			Taxi("taxi2");
+			GameObject indicator = Sprite("Indicator", hud.transform, 0, 3, 10, "GamePlay/indicator", false);
+			GameObject warn = Sprite("Warning", hud.transform, 0, 1.5f, 10, "GamePlay/warning", false);
+			warn.AddComponent<warning>();
+			GameObject money = Sprite("Money", hud.transform, 5, 3, 10, "GamePlay/money", false);
+			money.AddComponent<AudioSource>();
+			money.AddComponent<MoneyMove>().cashsound = Sound("Sounds/cash");
+
+			// Passengers stand on the left of the road facing the way the taxi drives, each with
+			// its drop-off point further on.
+			GameObject[] riders = new GameObject[passengers], stops = new GameObject[passengers];
+			for (int i = 0; i < passengers; i++)
+			{
+				riders[i] = Rider("Passenger" + (i + 1), 22 + 44 * i, true);
+				stops[i] = Rider("DropOff" + (i + 1), 44 + 44 * i, false);
+			}
+
+			foreach (string name in new[] { "taxi1", "taxi2" })
+			{
+				GameObject taxi = Taxi(name);
+				Camera inside = Make("InsideCamera", taxi.transform, 0, 0.8f, 0).AddComponent<Camera>();
+				Detection detection = taxi.AddComponent<Detection>();
+				detection.Passengers = riders;
+				detection.indicate = indicator;
+				detection.warning = warn;
+				detection.timelimit = timelimit;
+				detection.InnerCamera = inside;
+				detection.Outercamera = cam.GetComponent<Camera>();
+				Destination destination = taxi.AddComponent<Destination>();
+				destination.Endingpoints = stops;
+				destination.totalpassengers = passengers;
+				destination.indicate = indicator;
+				destination.MoneyIndication = money;
+				destination.insidecamera = inside;
+				destination.outsideCamera = cam.GetComponent<Camera>();
+			}
+		}
+
+		static GameObject Rider(string name, float z, bool waiting)
+		{
+			GameObject g = Make(name, null, -1.8f, 1, z, waiting);
+			Box(g, 0.5f, 2, 4);
+			Make("model", g.transform, 0, 0, 0, waiting).AddComponent<Animation>().clip = "walking animation";
+			return g;
 		}
 	}
 }
