@@ -141,7 +141,18 @@ namespace Host
 			Box(body, 2, 1, 4);
 			taxi.AddComponent<Rotation>();
 			taxi.AddComponent<CarController>();
-			Make("Mainpivot", taxi.transform, 0, 1, 0);
+			taxi.AddComponent<CollisionDetection>();
+			Make("Mainpivot", taxi.transform, 0, 1, 0).AddComponent<Pivotrotate>();
+			foreach (var (wheel, x, z) in new[] { ("FL", -1.1f, 1.5f), ("FR", 1.1f, 1.5f), ("RL", -1.1f, -1.5f), ("RR", 1.1f, -1.5f) })
+			{
+				GameObject g = Make("Wheel" + wheel, taxi.transform, x, -0.3f, z);
+				Skidmarks skid = g.AddComponent<Skidmarks>();
+				skid.wheelcollider = g.AddComponent<WheelCollider>();
+				skid.skidobjects = Make("Skid" + wheel, taxi.transform, x, -0.55f, z, false);
+				skid.SkidSmokes = Make("Smoke" + wheel, taxi.transform, x, -0.3f, z, false);
+				skid.brake = Sound("Sounds/brake");
+				g.AddComponent<Susupension>().WheelMesh = Make("Tyre" + wheel, taxi.transform, x, -0.3f, z).transform;
+			}
 			return taxi;
 		}
 
@@ -168,6 +179,7 @@ namespace Host
 			play.mainmenu = DialogButton("MainMenu", play.pausedalog.transform, 0);
 			play.restart = DialogButton("Restart", play.pausedalog.transform, -3);
 			play.loading = Sprite("Loading", hud.transform, 0, 0, 4, "loading", false);
+			play.loading.AddComponent<loadingevent>();
 			play.pause_sprite = pause;
 			play.soundButton = sound;
 			play.Licence = licence;
@@ -180,6 +192,9 @@ namespace Host
 			GameObject money = Sprite("Money", hud.transform, 5, 3, 10, "GamePlay/money", false);
 			money.AddComponent<AudioSource>();
 			money.AddComponent<MoneyMove>().cashsound = Sound("Sounds/cash");
+			Make("Directional Light", null, 0, 10, 0).AddComponent<Light>().gameObject.AddComponent<Lightcontrol>();
+			pause.AddComponent<MultiresolutionObject>();
+			Traffic();
 
 			// Passengers stand on the left of the road facing the way the taxi drives, each with
 			// its drop-off point further on.
@@ -208,6 +223,31 @@ namespace Host
 				destination.MoneyIndication = money;
 				destination.insidecamera = inside;
 				destination.outsideCamera = cam.GetComponent<Camera>();
+			}
+		}
+
+		// A traffic car that follows a loop of checkpoints behind the taxis' start.
+		static void Traffic()
+		{
+			GameObject car = Make("TrafficCar", null, 0, 0.6f, -30);
+			car.AddComponent<Rigidbody>().mass = 1000;
+			Box(car, 2, 1, 4);
+			waypoints route = car.AddComponent<waypoints>();
+			route.target = new Transform[4];
+			float[,] checkpoints = { { 0, 10 }, { 14, 10 }, { 14, -50 }, { 0, -46 } };
+			for (int i = 0; i < 4; i++)
+			{
+				GameObject point = Make("Checkpoint" + (i + 1), null, checkpoints[i, 0], 0.6f, checkpoints[i, 1], i == 0);
+				Box(point, 4, 2, 4).isTrigger = true;
+				route.target[i] = point.transform;
+			}
+			route.wheelCollders = new Transform[4];
+			route.tyres = new Transform[4];
+			for (int i = 0; i < 4; i++)
+			{
+				(float x, float z) = (i % 2 == 0 ? -1.1f : 1.1f, i < 2 ? 1.5f : -1.5f);
+				route.wheelCollders[i] = Make("TrafficWheel" + (i + 1), car.transform, x, -0.3f, z).AddComponent<WheelCollider>().transform;
+				route.tyres[i] = Make("TrafficTyre" + (i + 1), car.transform, x, -0.3f, z).transform;
 			}
 		}
 
