@@ -95,9 +95,10 @@ namespace Host
 				case "show":
 					GameObject o = Named(rest);
 					string sprite = o.GetComponent<SpriteRenderer>()?.sprite?.name;
+					Vector2 screen = sprite == null ? default : ScreenPoint(o);
 					Engine.Print(o.name + " position " + o.transform.position + " rotation " + o.transform.eulerAngles + " scale " + o.transform.localScale
-						+ (o.activeInHierarchy ? " active" : " inactive") + (sprite == null ? "" : " sprite " + sprite)
-						 + (sprite == null ? "" : " screen " + Whole(ScreenPoint(o).x) + "," + Whole(ScreenPoint(o).y)));
+						+ (o.activeInHierarchy ? " active" : " inactive")
+						+ (sprite == null ? "" : " sprite " + sprite + " screen " + Whole(screen.x) + "," + Whole(screen.y)));
 					break;
 				case "prefs":
 					foreach (string p in PlayerPrefs.Lines()) Engine.Print(p);

@@ -171,7 +171,7 @@ namespace Host
 
 			GameObject cam = Make("Main Camera", null, 0, 6, -10);
 			cam.tag = "MainCamera";
-			cam.AddComponent<Camera>();
+			Camera outside = cam.AddComponent<Camera>();
 			GamePlayScript play = cam.AddComponent<GamePlayScript>();
 			cam.AddComponent<SmoothFollow>();
 			play.pausedalog = Make("PauseDialog", hud.transform, 0, 0, 5, false);
@@ -215,14 +215,14 @@ namespace Host
 				detection.warning = warn;
 				detection.timelimit = timelimit;
 				detection.InnerCamera = inside;
-				detection.Outercamera = cam.GetComponent<Camera>();
+				detection.Outercamera = outside;
 				Destination destination = taxi.AddComponent<Destination>();
 				destination.Endingpoints = stops;
 				destination.totalpassengers = passengers;
 				destination.indicate = indicator;
 				destination.MoneyIndication = money;
 				destination.insidecamera = inside;
-				destination.outsideCamera = cam.GetComponent<Camera>();
+				destination.outsideCamera = outside;
 			}
 		}
 

@@ -23,8 +23,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
-			foreach (GameObject g in objects.ToArray()) g.DestroyTree();
-			coroutines.Clear(); started.Clear(); scenes.Clear(); Physics.Clear(); Resources.cache.Clear();
+			Unload();
+			scenes.Clear(); Resources.cache.Clear();
 			pendingLevel = null;
 			Time.time = Time.timeSinceLevelLoad = 0;
 			Input.Clear();
@@ -41,19 +41,34 @@ namespace UnityEngine
 		internal static Type FindType(string name) => AppDomain.CurrentDomain.GetAssemblies()
 			.SelectMany(a => a.GetTypes()).First(t => t.Name == name && typeof(Component).IsAssignableFrom(t));
 
-		// Calls a method of the component by name, with any visibility; false when it has none.
+		static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
+
+		// A method of the type or its script bases by name, with any visibility; null when it has none.
+		static MethodInfo Method(Type type, string methodName, int arguments)
+		{
+			if (methods.TryGetValue((type, methodName, arguments), out MethodInfo found)) return found;
+			for (Type t = type; t != null && t != typeof(MonoBehaviour) && found == null; t = t.BaseType)
+				found = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+					.FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == arguments);
+			return methods[(type, methodName, arguments)] = found;
+		}
+
+		// Calls a method of the component by name; false when it has none.
 		internal static bool Call(Component c, string methodName, params object[] args)
 		{
-			for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
-			{
-				MethodInfo m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-					.FirstOrDefault(x => x.Name == methodName && x.GetParameters().Length == args.Length);
-				if (m == null) continue;
-				try { m.Invoke(c, args); }
-				catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
-				return true;
-			}
-			return false;
+			MethodInfo m = Method(c.GetType(), methodName, args.Length);
+			if (m == null) return false;
+			try { m.Invoke(c, args); }
+			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); }
+			return true;
+		}
+
+		// Calls the named method on every component of the object; false when none has it.
+		internal static bool Deliver(GameObject g, string methodName, params object[] args)
+		{
+			bool received = false;
+			foreach (Component c in g.components.ToArray()) received |= Call(c, methodName, args);
+			return received;
 		}
 
 		internal static bool Resume(Coroutine c)
@@ -63,10 +78,15 @@ namespace UnityEngine
 			return true;
 		}
 
-		public static void LoadNow(int index)
+		static void Unload()
 		{
 			foreach (GameObject g in objects.ToArray()) g.DestroyTree();
 			coroutines.Clear(); started.Clear(); Physics.Clear();
+		}
+
+		public static void LoadNow(int index)
+		{
+			Unload();
 			Application.loadedLevel = index;
 			Application.loadedLevelName = scenes[index].name;
 			Time.timeSinceLevelLoad = 0;

@@ -66,10 +66,7 @@ namespace UnityEngine
 		// Calls the named method on every component of this object, as the engine does.
 		public void SendMessage(string methodName, object value = null)
 		{
-			bool received = false;
-			foreach (Component c in components.ToArray())
-				received |= Engine.Call(c, methodName, value == null ? new object[0] : new[] { value });
-			if (!received) Debug.Log("SendMessage " + methodName + " has no receiver!");
+			if (!Engine.Deliver(this, methodName, value == null ? new object[0] : new[] { value })) Debug.Log("SendMessage " + methodName + " has no receiver!");
 		}
 
 		public static GameObject Find(string name) => Engine.Live().FirstOrDefault(g => g.name == name);

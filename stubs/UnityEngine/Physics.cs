@@ -45,12 +45,8 @@ namespace UnityEngine
 			return (min, max);
 		}
 
-		internal bool Overlaps(BoxCollider other)
-		{
-			var (a0, a1) = Bounds();
-			var (b0, b1) = other.Bounds();
-			return a0.x < b1.x && b0.x < a1.x && a0.y < b1.y && b0.y < a1.y && a0.z < b1.z && b0.z < a1.z;
-		}
+		internal static bool Overlap((Vector3 min, Vector3 max) a, (Vector3 min, Vector3 max) b) =>
+			a.min.x < b.max.x && b.min.x < a.max.x && a.min.y < b.max.y && b.min.y < a.max.y && a.min.z < b.max.z && b.min.z < a.max.z;
 	}
 
 	public class Rigidbody : Component
@@ -127,10 +123,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		static void Send(Component receiver, string message, object argument)
-		{
-			foreach (Component c in receiver.gameObject.components.ToArray()) Engine.Call(c, message, argument);
-		}
+		static void Send(Component receiver, string message, object argument) => Engine.Deliver(receiver.gameObject, message, argument);
 
 		static Collision Between(BoxCollider self, BoxCollider other) =>
 			new Collision { contacts = new[] { new ContactPoint { thisCollider = self, otherCollider = other } } };
@@ -145,13 +138,15 @@ namespace UnityEngine
 				w.lastPosition = p; w.measured = true;
 			}
 			BoxCollider[] boxes = Live<BoxCollider>().ToArray();
+			Rigidbody[] bodies = boxes.Select(Body).ToArray();
+			var bounds = boxes.Select(b => b.Bounds()).ToArray();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
 			for (int i = 0; i < boxes.Length; i++)
 				for (int j = i + 1; j < boxes.Length; j++)
 				{
 					BoxCollider a = boxes[i], b = boxes[j];
-					Rigidbody ra = Body(a), rb = Body(b);
-					if ((ra == null && rb == null) || ra == rb || (a.isTrigger && b.isTrigger) || !a.Overlaps(b)) continue;
+					Rigidbody ra = bodies[i], rb = bodies[j];
+					if ((ra == null && rb == null) || ra == rb || (a.isTrigger && b.isTrigger) || !BoxCollider.Overlap(bounds[i], bounds[j])) continue;
 					now.Add((a, b));
 					bool entered = !touching.Contains((a, b));
 					if (a.isTrigger || b.isTrigger)
