@@ -66,6 +66,7 @@ namespace Host
 		{
 			GameObject cam = Camera2D("Main Camera", 0);
 			cam.tag = "MainCamera";
+			cam.AddComponent<AudioSource>();
 			cam.AddComponent<Mybutton>();
 			MainMenuSceneScript menu = cam.AddComponent<MainMenuSceneScript>();
 			menu.skin_mainmenu_music = Skin("GUISkins/Main Menu/Music");

@@ -133,6 +133,9 @@ public class CarSelectionSceneScript : MonoBehaviour
 
 		carSteerValues[0] = 20;		
 		carSteerValues[1] = 30;		
+
+		carEngineValues[0] = engineValues[0];
+		carEngineValues[1] = engineValues[1];
 		
 		isFourWheelDrive = new int[]{ 0, 0, 1 };
 		
@@ -255,10 +258,10 @@ public class CarSelectionSceneScript : MonoBehaviour
 
 		GUI.DrawTexture( new Rect( Utils.getX( 30 ), 
 		                           Utils.getY( 351 ), 
-		                           Mathf.Lerp( oldSteerValue, carSteerValues[ currentIndex ] * Utils.getX( bar_steering.width + 40 ) / 40, 
+		                           Mathf.Lerp( oldEngineValue, carEngineValues[ currentIndex ] * Utils.getX( bar_engine.width + 40 ) / 40, 
 		                                       time.GetElapsedSeconds()), 
-		                           Utils.getY( bar_steering.height - 2 ) ),
-		                           bar_steering );
+		                           Utils.getY( bar_engine.height - 2 ) ),
+		                           bar_engine );
 
 		if( isCurrentCarLocked )
 		{ 

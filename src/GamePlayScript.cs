@@ -442,7 +442,7 @@ public class GamePlayScript : MonoBehaviour
             seconds = gameTimer.GetElapsedTime();
         }
         else
-        { seconds = (int)Time.time; }
+        { seconds = (int)Time.timeSinceLevelLoad; }
         PlayerPrefs.SetString("time", (seconds) + " sec");
         PlayerPrefs.SetInt("mm", seconds / 60);
         PlayerPrefs.SetInt("ss", seconds % 60);
@@ -528,7 +528,7 @@ public class GamePlayScript : MonoBehaviour
         {
 			
         }
-        if (gameOverDialog.isShown && !isGameOver && Input.GetKeyDown(KeyCode.Escape))
+        if (!gameOverDialog.isShown && !isGamePaused && !isGameOver && Input.GetKeyDown(KeyCode.Escape))
         {
             MainMenu_Button_Pause_OnClick();
         }

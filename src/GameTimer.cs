@@ -27,8 +27,8 @@ public class GameTimer : MonoBehaviour
     public GUISkin TimerShow;
     #endregion
 
-    #region GameTimer_Constructor
-    public GameTimer()
+    #region GameTimer_Awake
+    void Awake()
     {
         texture_gameplay_timebar_clock = (Texture2D)Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
         texture_gameplay_timebar = (Texture2D)Resources.Load("GamePlay/timebar", typeof(Texture2D));

@@ -134,8 +134,8 @@ public class MainMenuSceneScript : MonoBehaviour
 		// The music and sound flags default to 1 when unset, which picks the first texture for
 		// each skin.
 		if (PlayerPrefs.GetInt("music",1) == 1) { 
-			skin_mainmenu_music.button.normal.background = (Texture2D)Resources.Load (" MainMenu/sound1",typeof(Texture2D));	 
-			skin_mainmenu_music.button.active.background = (Texture2D)Resources.Load ( " MainMenu/sound1",typeof(Texture2D));
+			skin_mainmenu_music.button.normal.background = (Texture2D)Resources.Load ("Main Menu/sound1",typeof(Texture2D));	 
+			skin_mainmenu_music.button.active.background = (Texture2D)Resources.Load ( "Main Menu/sound1",typeof(Texture2D));
 
 		} else {
 			skin_mainmenu_music.button.normal.background = (Texture2D)Resources.Load ("Score Board/score_sound1",typeof(Texture2D));	 
@@ -146,8 +146,8 @@ public class MainMenuSceneScript : MonoBehaviour
 			skin_mainmenu_sound.button.active.background = (Texture2D)Resources.Load ("Score Board/score_sound1",typeof(Texture2D));
 
 		} else {
-			skin_mainmenu_sound.button.normal.background = (Texture2D)Resources.Load (" MainMenu/sound1",typeof(Texture2D));	 
-			skin_mainmenu_sound.button.active.background = (Texture2D)Resources.Load (" MainMenu/sound1",typeof(Texture2D));
+			skin_mainmenu_sound.button.normal.background = (Texture2D)Resources.Load ("Main Menu/sound1",typeof(Texture2D));	 
+			skin_mainmenu_sound.button.active.background = (Texture2D)Resources.Load ("Main Menu/sound1",typeof(Texture2D));
 		} 
 		PlayerPrefs.SetInt ("ads", 1);
 		
@@ -243,18 +243,18 @@ public class MainMenuSceneScript : MonoBehaviour
 			
 			if (Input.GetMouseButtonDown(0) && hit.collider.gameObject == soundButton)
 			{
-				// The first tap clears audio.clip and shows sound2; the next tap puts
-				// Menubackground back on the object's AudioSource, plays it and shows sound1.
+				// The first tap clears the music source's clip, which stops it, and shows sound2;
+				// the next tap puts Menubackground back on that source, plays it and shows sound1.
 				if(!soundStopped)
 				{
-					audio.clip = null;
+					mainmenuSource.clip = null;
 					soundStopped = true;
 					soundButton.GetComponent<SpriteRenderer>().sprite = soundButtonSprite2;
 				}
 				else
 				{
-					audio.clip = Menubackground;
-					audio.Play();
+					mainmenuSource.clip = Menubackground;
+					mainmenuSource.Play();
 					soundStopped = false;
 					soundButton.GetComponent<SpriteRenderer>().sprite = soundButtonSprite1;
 				}

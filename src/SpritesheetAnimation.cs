@@ -48,6 +48,8 @@ public class SpritesheetAnimation : MonoBehaviour
 	public void Animate(int animation_round, GameObject prefab_timer)
 	{
 		totalAnimationRounds = animation_round;
+		if(timeGameObject!=null)
+			Destroy(timeGameObject);
 		timeGameObject= (GameObject)Instantiate(prefab_timer, new Vector3(0,0,0), Quaternion.identity);
 		time= (Timer)timeGameObject.GetComponent("Timer");
 		time.SetTimeDuration(.2f);

@@ -14,6 +14,6 @@ public class dotProduct : MonoBehaviour {
         
         //both vector normalized and the dotted
         directionToTarget.Normalize();
-        float dot = Vector3.Dot(this.transform.position.normalized, this.transform.right.normalized);
+        float dot = Vector3.Dot(directionToTarget, this.transform.right.normalized);
     }
 }

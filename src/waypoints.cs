@@ -56,6 +56,10 @@ public class waypoints : MonoBehaviour
 			{
 				transforms.Rotate(3.05f, 0f, 0f);
 			}
+			foreach (Transform wheel in this.wheelCollders)
+			{
+				wheel.GetComponent<WheelCollider>().brakeTorque = 0f;
+			}
 		}
 		else
 		{
@@ -98,7 +102,7 @@ public class waypoints : MonoBehaviour
 		}
 		else
 		{
-			Debug.DrawRay(base.transform.position, this.hit.point, Color.red);
+			Debug.DrawRay(base.transform.position, this.hit.point - base.transform.position, Color.red);
 			if (this.hit.collider.tag != "Collider")
 			{
 				this.move(true);

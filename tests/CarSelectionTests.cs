@@ -13,20 +13,20 @@ public class CarSelectionTests
 	}
 
 	static string Label(int index) => GUI.drawn.Where(d => d.kind == "label").ElementAt(index).text;
-	static float Bar() => GUI.drawn.Last(d => d.name == "Car Selection/bar_steering").rect.width;
+	static float Bar(string stat = "steering") => GUI.drawn.Last(d => d.name == "Car Selection/bar_" + stat).rect.width;
 
 	[Fact]
 	public void NextAndPreviousSwitchTheTaxiWithItsLockPriceAndSpecs()
 	{
 		Session s = Open(30);
 		Assert.Equal(("30", " 0"), (Label(0), Label(1)));
-		float first = Bar();
+		float first = Bar(), engine = Bar("engine");
 		s.Press("next");
 		s.Do("wait 1");
 		Assert.True(Session.Get("taxi2").activeSelf && !Session.Get("taxi1").activeSelf);
 		Assert.True(s.Drawn("texture_lock"));
 		Assert.Equal(("30", " 50"), (Label(0), Label(1)));
-		Assert.True(Bar() > first);
+		Assert.True(Bar() > first && Bar("engine") > engine);
 		s.Press("prev");
 		Assert.True(Session.Get("taxi1").activeSelf && !s.Drawn("texture_lock"));
 	}

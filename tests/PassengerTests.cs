@@ -75,6 +75,16 @@ public class PassengerTests
 	}
 
 	[Fact]
+	public void FreeModeTimesTheGameFromTheLevelsLoad()
+	{
+		Session s = Session.Level("FreeMode").Do("wait 30", "tap PauseSprite", "tap Restart");
+		s.Press("Button_Yes");
+		PlayerPrefs.SetInt("passengers", 1);
+		s.Do("wait 0.1").Do(NextStop).Do("wait 9").Do(NextStop).Do("wait 9");
+		Assert.Equal("21 sec", PlayerPrefs.GetString("time"));
+	}
+
+	[Fact]
 	public void TheWarningShowsAtTheTimeLimitUntilDismissed()
 	{
 		Session s = Session.Level("TenPassenger");

@@ -22,6 +22,7 @@ public class SceneComponentTests
 			s.Do("wait 0.5");
 		}
 		Assert.Equal(new[] { 1, 2, 3, 4, 1 }, shown);
+		Assert.All(Enumerable.Range(1, 4), i => Assert.Equal(0, Session.Get("TrafficWheel" + i).GetComponent<WheelCollider>().brakeTorque));
 	}
 
 	[Fact]

@@ -18,6 +18,7 @@ namespace UnityEngine
 		static readonly HashSet<Component> started = new HashSet<Component>();
 		static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
 		static int? pendingLevel;
+		internal static bool constructing;
 
 		public static void Register(int index, string name, Action build) => scenes[index] = (name, build);
 
@@ -154,6 +155,11 @@ namespace UnityEngine
 		public static ScreenOrientation orientation = ScreenOrientation.LandscapeLeft;
 	}
 
+	public class UnityException : Exception
+	{
+		public UnityException(string message) : base(message) { }
+	}
+
 	public static class Debug
 	{
 		public static void Log(object message) => Engine.Print(message + "");
@@ -246,6 +252,7 @@ namespace UnityEngine
 
 		public static Object Load(string path, Type type)
 		{
+			if (Engine.constructing) throw new UnityException("Load is not allowed to be called from a MonoBehaviour constructor, call it in Awake or Start instead.");
 			string key = type.Name + ":" + path;
 			if (!cache.TryGetValue(key, out Object asset))
 			{

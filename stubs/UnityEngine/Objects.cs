@@ -24,6 +24,7 @@ namespace UnityEngine
 			GameObject copy = ((GameObject)original).Copy(null);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
+			copy.Awake();
 			return copy;
 		}
 
@@ -56,7 +57,18 @@ namespace UnityEngine
 
 		Component Attach(Component c) { c.gameObject = this; components.Add(c); return c; }
 
-		public Component AddComponent(Type type) => Attach((Component)Activator.CreateInstance(type));
+		// A script's constructor may not load resources; Awake runs at once on an active object.
+		public Component AddComponent(Type type)
+		{
+			Component c;
+			Engine.constructing = true;
+			try { c = (Component)Activator.CreateInstance(type); }
+			catch (TargetInvocationException e) { throw e.InnerException; }
+			finally { Engine.constructing = false; }
+			Attach(c);
+			if (activeInHierarchy) Engine.Call(c, "Awake");
+			return c;
+		}
 		public Component AddComponent(string className) => AddComponent(Engine.FindType(className));
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
@@ -85,6 +97,13 @@ namespace UnityEngine
 			foreach (Transform child in transform.children.ToArray())
 				child.gameObject.Copy(copy.transform);
 			return copy;
+		}
+
+		internal void Awake()
+		{
+			if (!activeInHierarchy) return;
+			foreach (Component c in components.ToArray()) Engine.Call(c, "Awake");
+			foreach (Transform child in transform.children.ToArray()) child.gameObject.Awake();
 		}
 
 		internal void DestroyTree()
