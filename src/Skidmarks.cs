@@ -40,9 +40,9 @@ public class Skidmarks : MonoBehaviour
 		this.wheelcollider.GetGroundHit(out this.whit);
 		// Effects turn off only when sideways slip is at most 0.8 and forward slip is at most
 		// 0.85. Forward slip alone never turns them on.
-		if (Mathf.Abs(this.whit.sidewaysSlip) <= 0.800000011920929)
+		if (Mathf.Abs(this.whit.sidewaysSlip) <= 0.8f)
 		{
-			if (Mathf.Abs(this.whit.forwardSlip) <= 0.850000023841858)
+			if (Mathf.Abs(this.whit.forwardSlip) <= 0.85f)
 			{
 				this.skidobjects.SetActive(false);
 				this.SkidSmokes.SetActive(false);

@@ -27,14 +27,14 @@ public class Timer : MonoBehaviour {
 		start_paused_seconds = 0;
 		paused_seconds = 0;
 		isPaused=false;
-		start=(double)Time.timeSinceLevelLoad;
+		start=Time.timeSinceLevelLoad;
 		startTime = 0;
 	}
 	public void Start()
 	{
 		reset();
 		startTime=0;
-		start=(double)Time.timeSinceLevelLoad;
+		start=Time.timeSinceLevelLoad;
 		isStarted=true;
 		isPaused=false;
 	}
@@ -80,7 +80,7 @@ public class Timer : MonoBehaviour {
 		// reading stays frozen.
 		if(!isPaused)
 		{
-			seconds = (double)(Time.timeSinceLevelLoad - start)-paused_seconds;
+			seconds = Time.timeSinceLevelLoad - start-paused_seconds;
 			return (int)seconds;
 		}
 		else
@@ -93,7 +93,7 @@ public class Timer : MonoBehaviour {
 	{
 		if(!isPaused)
 		{
-			seconds = (double)(Time.timeSinceLevelLoad - start)-paused_seconds;
+			seconds = Time.timeSinceLevelLoad - start-paused_seconds;
 			return (float)seconds;
 		}
 		else
