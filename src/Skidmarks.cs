@@ -23,10 +23,6 @@ public class Skidmarks : MonoBehaviour
 
 	private bool tostop;
 
-	public Skidmarks()
-	{
-	}
-
 	private void Start()
 	{
 		this.source = base.transform.gameObject.AddComponent<AudioSource>();

@@ -16,10 +16,6 @@ public class Susupension : MonoBehaviour
 
 	private Vector3 postion;
 
-	public Susupension()
-	{
-	}
-
 	private void Start()
 	{
 		this.Wheel = base.transform.GetComponent<WheelCollider>();

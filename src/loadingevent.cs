@@ -5,10 +5,6 @@ using UnityEngine;
 
 public class loadingevent : MonoBehaviour
 {
-	public loadingevent()
-	{
-	}
-
 	public void levelload()
 	{
 		Application.LoadLevel(PlayerPrefs.GetInt("levelno"));

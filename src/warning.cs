@@ -5,10 +5,6 @@ using UnityEngine;
 
 public class warning : MonoBehaviour
 {
-	public warning()
-	{
-	}
-
 	private void Start()
 	{
 	}

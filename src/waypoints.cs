@@ -13,7 +13,7 @@ public class waypoints : MonoBehaviour
 
 	public Transform[] target;
 
-	public float speed;
+	public float speed = 2f;
 
 	public Transform[] wheelCollders;
 
@@ -34,11 +34,6 @@ public class waypoints : MonoBehaviour
 	private Vector3 forRay;
 
 	private Vector3 f;
-
-	public waypoints()
-	{
-		this.speed = 2f;
-	}
 
 	private void move(bool move)
 	{
