@@ -12,7 +12,7 @@ public class Destination : MonoBehaviour {
 	public GameObject rentmoney;
 	GameObject passenger;
 	int money,gameover;
-	GameObject passemger;
+	GameObject passengerEnd;
 	public int previous=3;
 	bool bzy=false;
 	public GameObject indicate;
@@ -35,9 +35,8 @@ public class Destination : MonoBehaviour {
 	void Start () {
 		cam = GameObject.Find ("Main Camera");
 		
-		passemger = GameObject.Find ("passengerEnd");
+		passengerEnd = GameObject.Find ("passengerEnd");
 		
-		layerMask = layerMask;
 		startDetection = false;
 		start = Time.time;
 		

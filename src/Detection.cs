@@ -18,14 +18,13 @@ public class Detection : MonoBehaviour {
 	bool insidecheck;
 	Vector3 current;
 	GameObject cam;
-	Vector3 cuurentpo;
+	Vector3 currentPosition;
 	RaycastHit hit,hit2;
 	public bool displaybar=true;bool starttime;float time=1;
 	bool gamepause=true;
 	
 	
 	void Start () {
-		layerMask = layerMask;
 		startDetection = false;
 		start = Time.time;
 		

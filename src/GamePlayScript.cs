@@ -532,7 +532,7 @@ public class GamePlayScript : MonoBehaviour
         {
             MainMenu_Button_Pause_OnClick();
         }
-		Ray ray = hcamera.ScreenPointToRay(Input.mousePosition);;
+		Ray ray = hcamera.ScreenPointToRay(Input.mousePosition);
       if (Physics.Raycast(ray, out hit) && Input.GetMouseButtonDown(0)) 
 		{
         

@@ -14,7 +14,7 @@ public class Susupension : MonoBehaviour
 
 	private WheelHit wh;
 
-	private Vector3 postion;
+	private Vector3 position;
 
 	private void Start()
 	{
@@ -27,12 +27,12 @@ public class Susupension : MonoBehaviour
 		{
 			// On a hit within 0.4 units, the mesh sits 0.4 above the contact point. Otherwise it
 			// hangs 0.01 below the collider.
-			this.postion = this.hit.point + this.Wheel.transform.up * 0.4f;
+			this.position = this.hit.point + this.Wheel.transform.up * 0.4f;
 		}
 		else
 		{
-			this.postion = this.Wheel.transform.position - (this.Wheel.transform.up * 0.01f);
+			this.position = this.Wheel.transform.position - (this.Wheel.transform.up * 0.01f);
 		}
-		this.WheelMesh.position = this.postion;
+		this.WheelMesh.position = this.position;
 	}
 }

@@ -33,23 +33,23 @@ public class waypoints : MonoBehaviour
 
 	private Vector3 forRay;
 
-	private Vector3 f;
+	private Vector3 forward;
 
 	private void move(bool move)
 	{
 		if (move)
 		{
-			this.f = base.transform.TransformDirection(Vector3.forward);
+			this.forward = base.transform.TransformDirection(Vector3.forward);
 			this.rotation = Quaternion.LookRotation(this.temp.position - base.transform.position);
 			// A Slerp factor of Time.deltaTime * 2 turns only part of the way each frame, so the
 			// car swings gradually toward the checkpoint.
 			base.transform.rotation = Quaternion.Slerp(base.transform.rotation, this.rotation, Time.deltaTime * 2f);
 			// Moves a fixed 0.2 units along the facing each frame, so travel speed scales with
 			// frame rate.
-			base.transform.position = base.transform.position + this.f * 0.2f;
-			foreach (Transform transforms in this.tyres)
+			base.transform.position = base.transform.position + this.forward * 0.2f;
+			foreach (Transform tyre in this.tyres)
 			{
-				transforms.Rotate(3.05f, 0f, 0f);
+				tyre.Rotate(3.05f, 0f, 0f);
 			}
 			foreach (Transform wheel in this.wheelCollders)
 			{
